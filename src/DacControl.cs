@@ -99,7 +99,7 @@ namespace Agilent.Api.Controls
 		  }
 		  set
 		  {
-		    if ((m_resetValue < m_minValue)  ||  (m_resetValue > m_maxValue))
+		    if ((value < m_minValue)  ||  (value > m_maxValue))
 		      throw new System.ArgumentException("Reset value must be between min and max limits for the control.");
 		    m_resetValue = value;
 		  }
