@@ -57,6 +57,11 @@ namespace Agilent.Api.Controls.Tests
 			return (bool)sw.GetType().GetProperty(state).GetValue(sw);
 		}
 
+		static void Set(Control sw, string state, bool value)
+		{
+			sw.GetType().GetProperty(state).SetValue(sw, value);
+		}
+
 		/// <summary>
 		/// Sets the states on and off from code, then clicks the shown picture twice; pbOn and pbOff
 		/// name the pictures of the pair in use.
@@ -64,9 +69,9 @@ namespace Agilent.Api.Controls.Tests
 		static void CheckToggle(Control sw, string on, string off, string pbOn, string pbOff)
 		{
 			List<string> log = Record(sw);
-			sw.GetType().GetProperty(on).SetValue(sw, true);
+			Set(sw, on, true);
 			Assert.Equal(new object[] { pbOn, true, false }, new object[] { Shown(sw), Get(sw, on), Get(sw, off) });
-			sw.GetType().GetProperty(off).SetValue(sw, true);
+			Set(sw, off, true);
 			Assert.Equal(new object[] { pbOff, false, true }, new object[] { Shown(sw), Get(sw, on), Get(sw, off) });
 			Fire(sw.Controls[pbOff], "OnClick", EventArgs.Empty);
 			Assert.True(Get(sw, on));
@@ -82,12 +87,12 @@ namespace Agilent.Api.Controls.Tests
 		{
 			Assert.Equal(pbOff, Shown(sw));
 			CheckToggle(sw, on, off, pbOn, pbOff);
-			sw.GetType().GetProperty(on).SetValue(sw, true);
+			Set(sw, on, true);
 			List<string> log = Record(sw);
-			sw.GetType().GetProperty("Reversed").SetValue(sw, true);
+			Set(sw, "Reversed", true);
 			Assert.Equal(pbOn + "Rev", Shown(sw));
 			CheckToggle(sw, on, off, pbOn + "Rev", pbOff + "Rev");
-			sw.GetType().GetProperty("Reversed").SetValue(sw, false);
+			Set(sw, "Reversed", false);
 			Assert.Equal(pbOff, Shown(sw));
 			Assert.Equal(Toggled, log);
 		}
