@@ -199,7 +199,7 @@ namespace Agilent.Api.Controls
 			if (!((((e.KeyCode >= Keys.D0) && (e.KeyCode <= Keys.D9))  ||
 				((e.KeyCode >= Keys.NumPad0) && (e.KeyCode <= Keys.NumPad9))  ||
 				(e.KeyCode == Keys.Back)  ||
-				((e.KeyCode == Keys.Subtract) && ((tbox.SelectedText.Length == tbox.Text.Length) ||  (tbox.Text.Length == 0)))  ||
+				(((e.KeyCode == Keys.Subtract) || (e.KeyCode == Keys.OemMinus)) && ((tbox.SelectedText.Length == tbox.Text.Length) ||  (tbox.Text.Length == 0)))  ||
 				(e.KeyCode == Keys.Enter)  ||
 				(e.KeyCode == Keys.Return))))
 			{

@@ -77,10 +77,10 @@ namespace Agilent.Api.Controls
 
 		/// <summary>
 		/// Builds a composite format, e.g. 2 places gives "{0:#.00}". The '#' drops a leading zero,
-		/// so 0.5 shows as ".50".
+		/// so 0.5 shows as ".50"; with no places "{0:0}" keeps zero as "0".
 		/// </summary>
 		private string getFormat(uint numOfDecimalPlaces){
-			string s = "{0:#.";
+			string s = (numOfDecimalPlaces == 0)? "{0:0" : "{0:#.";
 			for(uint i = 0; i < numOfDecimalPlaces; i++){
 				s += "0";
 			}

@@ -17,6 +17,7 @@ namespace Agilent.Api.Controls
 		private System.Windows.Forms.PictureBox pbDownRev;
 		private System.Windows.Forms.PictureBox pbUpRev;
 		private bool m_reversed = false;
+		private bool m_up = false;
 		private System.ComponentModel.Container components = null;
 		private void InitializeComponent()
 		{
@@ -107,13 +108,12 @@ namespace Agilent.Api.Controls
 		{
 			get
 			{
-				if (!m_reversed)
-					return pbUp.Visible;
-				else
-					return pbUpRev.Visible;
+				// Kept in a field, as Visible reads false while the parent is hidden.
+				return m_up;
 			}
 			set
 			{
+				m_up = value;
 				if (m_reversed)
 				{
 					pbUpRev.Visible = value;
@@ -132,13 +132,11 @@ namespace Agilent.Api.Controls
 		{
 			get
 			{
-				if (!m_reversed)
-					return pbDown.Visible;
-				else
-					return pbDownRev.Visible;
+				return !m_up;
 			}
 			set
 			{
+				m_up = !value;
 				if (m_reversed)
 				{
 					pbUpRev.Visible = !value;
@@ -165,8 +163,8 @@ namespace Agilent.Api.Controls
 			}
 			set
 			{
-				// Must be read before m_reversed changes, from the pair that is currently shown.
-				bool preUp = (m_reversed)? pbUpRev.Visible : pbUp.Visible;
+				// The state moves to the chosen pair.
+				bool preUp = m_up;
 				m_reversed = value;
 				if (m_reversed)
 				{
@@ -209,6 +207,7 @@ namespace Agilent.Api.Controls
 		{
 			pbDown.Visible = false;
 			pbUp.Visible = true;
+			m_up = true;
 			this.OnClick(new System.EventArgs());
 			OnValueChanged( new EventArgs() );
 		}
@@ -217,6 +216,7 @@ namespace Agilent.Api.Controls
 		{
 			pbUp.Visible = false;
 			pbDown.Visible = true;
+			m_up = false;
 			this.OnClick(new System.EventArgs());
 			OnValueChanged( new EventArgs() );
 		}
@@ -225,6 +225,7 @@ namespace Agilent.Api.Controls
 		{
 			pbDownRev.Visible = false;
 			pbUpRev.Visible = true;
+			m_up = true;
 			this.OnClick(new System.EventArgs());
 			OnValueChanged( new EventArgs() );
 		}
@@ -233,6 +234,7 @@ namespace Agilent.Api.Controls
 		{
 			pbUpRev.Visible = false;
 			pbDownRev.Visible = true;
+			m_up = false;
 			this.OnClick(new System.EventArgs());
 			OnValueChanged( new EventArgs() );
 		}

@@ -17,6 +17,7 @@ namespace Agilent.Api.Controls
 		private System.Windows.Forms.PictureBox pbOpenRev;
 		private System.Windows.Forms.PictureBox pbClosedRev;
 		private bool m_reversed = false;
+		private bool m_closed = false;
 		private System.ComponentModel.Container components = null;
 		private void InitializeComponent()
 		{
@@ -110,8 +111,8 @@ namespace Agilent.Api.Controls
 			}
 			set
 			{
-				// Must be read before m_reversed changes, from the pair currently shown.
-				bool preClosed = (m_reversed)? pbClosedRev.Visible : pbClosed.Visible;
+				// The state moves to the chosen pair.
+				bool preClosed = m_closed;
 				m_reversed = value;
 				// Hide all four first so that only the chosen pair can end up visible.
 				pbOpen.Visible = false;
@@ -139,13 +140,12 @@ namespace Agilent.Api.Controls
 		{
 			get
 			{
-				if (!m_reversed)
-					return pbClosed.Visible;
-				else
-					return pbClosedRev.Visible;
+				// Kept in a field, as Visible reads false while the parent is hidden.
+				return m_closed;
 			}
 			set
 			{
+				m_closed = value;
 				if (m_reversed)
 				{
 					pbClosedRev.Visible = value;
@@ -164,13 +164,11 @@ namespace Agilent.Api.Controls
 		{
 			get
 			{
-				if (!m_reversed)
-					return pbOpen.Visible;
-				else
-					return pbOpenRev.Visible;
+				return !m_closed;
 			}
 			set
 			{
+				m_closed = !value;
 				if (m_reversed)
 				{
 					pbClosedRev.Visible = !value;
@@ -204,6 +202,7 @@ namespace Agilent.Api.Controls
 		{
 			pbOpen.Visible = false;
 			pbClosed.Visible = true;
+			m_closed = true;
 			this.OnClick(new System.EventArgs());
 			OnValueChanged( new EventArgs() );
 		}
@@ -212,6 +211,7 @@ namespace Agilent.Api.Controls
 		{
 			pbClosed.Visible = false;
 			pbOpen.Visible = true;
+			m_closed = false;
 			this.OnClick(new System.EventArgs());
 			OnValueChanged( new EventArgs() );
 		}
@@ -220,6 +220,7 @@ namespace Agilent.Api.Controls
 		{
 			pbOpenRev.Visible = false;
 			pbClosedRev.Visible = true;
+			m_closed = true;
 			this.OnClick(new System.EventArgs());
 			OnValueChanged( new EventArgs() );
 		}
@@ -228,6 +229,7 @@ namespace Agilent.Api.Controls
 		{
 			pbClosedRev.Visible = false;
 			pbOpenRev.Visible = true;
+			m_closed = false;
 			this.OnClick(new System.EventArgs());
 			OnValueChanged( new EventArgs() );
 		}

@@ -14,6 +14,7 @@ namespace Agilent.Api.Controls
 		private System.Windows.Forms.PictureBox pbDown;
 		private System.Windows.Forms.PictureBox pbUp;
 		private System.ComponentModel.Container components = null;
+		private bool m_up = false;
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(SpdtSwitch));
@@ -76,10 +77,12 @@ namespace Agilent.Api.Controls
 		{
 			get
 			{
-				return pbUp.Visible;
+				// Kept in a field, as Visible reads false while the parent is hidden.
+				return m_up;
 			}
 			set
 			{
+				m_up = value;
 				pbUp.Visible = value;
 				pbDown.Visible = !value;
 				OnValueChanged( new EventArgs() );
@@ -90,10 +93,11 @@ namespace Agilent.Api.Controls
 		{
 			get
 			{
-				return pbDown.Visible;
+				return !m_up;
 			}
 			set
 			{
+				m_up = !value;
 				pbDown.Visible = value;
 				pbUp.Visible = !value;
 				OnValueChanged( new EventArgs() );
@@ -120,6 +124,7 @@ namespace Agilent.Api.Controls
 		{
 			pbDown.Visible = false;
 			pbUp.Visible = true;
+			m_up = true;
 			this.OnClick(new System.EventArgs());
 			OnValueChanged( new EventArgs() );
 		}
@@ -128,6 +133,7 @@ namespace Agilent.Api.Controls
 		{
 			pbUp.Visible = false;
 			pbDown.Visible = true;
+			m_up = false;
 			this.OnClick(new System.EventArgs());
 			OnValueChanged( new EventArgs() );
 		}

@@ -13,6 +13,7 @@ namespace Agilent.Api.Controls
 		/// </summary>
 		private System.ComponentModel.Container components = null;
         private EventHandler onValueChanged;
+        private bool closed = false;
 
 		public SpstSwitch()
 		{
@@ -39,12 +40,12 @@ namespace Agilent.Api.Controls
         {
             get
             {
-                // The state is stored only as picture visibility; Closed and Opened stay opposites
-                // because every setter and click handler flips both boxes together.
-                return this.pbClosed.Visible;
+                // Kept in a field, as Visible reads false while the parent is hidden.
+                return this.closed;
             }
             set
             {
+                this.closed = value;
                 this.pbClosed.Visible = value;
                 this.pbOpen.Visible = !value;
                 // Raised on every set, even when the value matches the current state, so listeners
@@ -56,10 +57,11 @@ namespace Agilent.Api.Controls
         {
             get
             {
-                return this.pbOpen.Visible;
+                return !this.closed;
             }
             set
             {
+                this.closed = !value;
                 this.pbClosed.Visible = !value;
                 this.pbOpen.Visible = value;
                 this.OnValueChanged( new EventArgs() );
@@ -97,6 +99,7 @@ namespace Agilent.Api.Controls
         {
             this.pbOpen.Visible = false;
             this.pbClosed.Visible = true;
+            this.closed = true;
             // Click fires before ValueChanged, so Click handlers already see the new state.
             this.OnClick( new EventArgs() );
             this.OnValueChanged( new EventArgs() );
@@ -106,6 +109,7 @@ namespace Agilent.Api.Controls
         {
             this.pbClosed.Visible = false;
             this.pbOpen.Visible = true;
+            this.closed = false;
             this.OnClick( new EventArgs() );
             this.OnValueChanged( new EventArgs() );
         }

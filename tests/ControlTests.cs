@@ -42,7 +42,7 @@ namespace Agilent.Api.Controls.Tests
 		/// <summary>
 		/// What a switch's ValueChanged and Click report while CheckToggle runs.
 		/// </summary>
-		static readonly string[] Toggled = { "ValueChanged", "ValueChanged", "Click", "ValueChanged", "Click", "ValueChanged" };
+		static readonly string[] Toggled = { "ValueChanged", "ValueChanged", "Click", "ValueChanged", "Click", "ValueChanged", "ValueChanged" };
 
 		static List<string> Record(Control sw)
 		{
@@ -77,6 +77,11 @@ namespace Agilent.Api.Controls.Tests
 			Assert.True(Get(sw, on));
 			Fire(sw.Controls[pbOn], "OnClick", EventArgs.Empty);
 			Assert.True(Get(sw, off));
+			Form hidden = new Form();
+			hidden.Controls.Add(sw);
+			Set(sw, on, true);
+			Assert.Equal(new object[] { true, false }, new object[] { Get(sw, on), Get(sw, off) });
+			hidden.Controls.Remove(sw);
 			Assert.Equal(Toggled, log);
 		}
 
@@ -87,13 +92,15 @@ namespace Agilent.Api.Controls.Tests
 		{
 			Assert.Equal(pbOff, Shown(sw));
 			CheckToggle(sw, on, off, pbOn, pbOff);
-			Set(sw, on, true);
 			List<string> log = Record(sw);
+			Form hidden = new Form();
+			hidden.Controls.Add(sw);
 			Set(sw, "Reversed", true);
+			hidden.Controls.Remove(sw);
 			Assert.Equal(pbOn + "Rev", Shown(sw));
 			CheckToggle(sw, on, off, pbOn + "Rev", pbOff + "Rev");
 			Set(sw, "Reversed", false);
-			Assert.Equal(pbOff, Shown(sw));
+			Assert.Equal(pbOn, Shown(sw));
 			Assert.Equal(Toggled, log);
 		}
 
@@ -172,7 +179,9 @@ namespace Agilent.Api.Controls.Tests
 			Assert.False(Key(box, Keys.Space, ' '));
 			Assert.Equal("-99", box.Text);
 			Assert.True(Key(box, Keys.Back, '\b'));
-			box.Text = "-99999";
+			box.Text = "";
+			Assert.True(Key(box, Keys.OemMinus, '-'));
+			box.Text += "99999";
 			Key(box, Keys.Enter, '\r');
 			Assert.Equal(new object[] { -16384, "-16384", -16384, 1 }, new object[] { dac.Value, box.Text, bar.Value, raised });
 			box.Text = "12x";
@@ -237,6 +246,9 @@ namespace Agilent.Api.Controls.Tests
 				closer.Stop();
 				Assert.Equal(new object[] { 1, -10.0, bad }, new object[] { shown, box.Value, box.Text });
 			}
+			box.DecimalPlaces = 0;
+			box.Value = 0;
+			Assert.Equal("0", box.Text);
 		}
 	}
 }
