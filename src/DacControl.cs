@@ -117,16 +117,16 @@ namespace Agilent.Api.Controls
 			tbox.MaxLength = Math.Max(m_minValue.ToString().Length, m_maxValue.ToString().Length);
 		}
 		#region ValueChanged Event
-		private System.EventHandler run_ic_Handler;
+		private System.EventHandler onValueChanged;
 		public event System.EventHandler ValueChanged
 		{
-			add { run_ic_Handler += value; }
-			remove { run_ic_Handler -= value; }
+			add { onValueChanged += value; }
+			remove { onValueChanged -= value; }
 		}
 		public void OnValueChanged(System.EventArgs e)
 		{
-			if(run_ic_Handler != null)
-				run_ic_Handler(this,e);
+			if(onValueChanged != null)
+				onValueChanged(this,e);
 		}
 		private void ReportValueChanged()
 		{
