@@ -211,8 +211,7 @@ namespace Agilent.Api.Controls
 				// which reports the change.
 				if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Return)
 				{
-					System.ComponentModel.CancelEventArgs c = new System.ComponentModel.CancelEventArgs();
-					tbox_Validating(sender, c);
+					tbox_Validating(sender, new System.ComponentModel.CancelEventArgs());
 					m_currValue = int.Parse(tbox.Text);
 					tbar.Value = m_currValue;
 				}
