@@ -163,22 +163,20 @@ namespace Agilent.Api.Controls
 			}
 			set
 			{
-				// The state moves to the chosen pair.
-				bool preUp = m_up;
 				m_reversed = value;
 				if (m_reversed)
 				{
 					pbUp.Visible = false;
 					pbDown.Visible = false;
-					pbUpRev.Visible = preUp;
-					pbDownRev.Visible = !preUp;
+					pbUpRev.Visible = m_up;
+					pbDownRev.Visible = !m_up;
         		}
 				else
 				{
 					pbUpRev.Visible = false;
 					pbDownRev.Visible = false;
-					pbUp.Visible = preUp;
-					pbDown.Visible = !preUp;
+					pbUp.Visible = m_up;
+					pbDown.Visible = !m_up;
 				}
 			}
 		}

@@ -111,8 +111,6 @@ namespace Agilent.Api.Controls
 			}
 			set
 			{
-				// The state moves to the chosen pair.
-				bool preClosed = m_closed;
 				m_reversed = value;
 				// Hide all four first so that only the chosen pair can end up visible.
 				pbOpen.Visible = false;
@@ -121,13 +119,13 @@ namespace Agilent.Api.Controls
 				pbClosedRev.Visible = false;
 				if (m_reversed)
 				{
-					pbOpenRev.Visible = !preClosed;
-					pbClosedRev.Visible = preClosed;
+					pbOpenRev.Visible = !m_closed;
+					pbClosedRev.Visible = m_closed;
         		}
 				else
 				{
-					pbOpen.Visible = !preClosed;
-					pbClosed.Visible = preClosed;
+					pbOpen.Visible = !m_closed;
+					pbClosed.Visible = m_closed;
 				}
 			}
 		}
